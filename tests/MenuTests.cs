@@ -98,6 +98,15 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void NextMatchOpensTheWarmUpAndKeepsTheFighters()
+	{
+		Open(GameMode.VersusMode).nextMatchButtonClicked();
+		Assert.Empty(Object.FindObjectsOfType<VersusMenuListener>());
+		Assert.Single(Object.FindObjectsOfType<WarmUpPlayersMenuListener>());
+		Assert.All(new[] { 1, 2, 3, 4 }, n => Assert.NotNull(Fighter(n)));
+	}
+
+	[Fact]
 	public void TheCutsceneShowsEachSideThenStartsTheMatch()
 	{
 		Open(GameMode.MapMode, 14);
