@@ -10,7 +10,6 @@ public static class Program
 {
 	public static void Main(string[] args)
 	{
-		Host.Reset();
 		OpenVersusMenu(Enum.Parse<GameMode>(args[0]), int.Parse(args[1]), int.Parse(args[2]), int.Parse(args[3]), int.Parse(args[4]), int.Parse(args[5]));
 		Host.Run(Time.deltaTime);
 		Show("the versus menu opens");

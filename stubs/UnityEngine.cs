@@ -78,7 +78,7 @@ namespace UnityEngine
 
 		public static T[] FindObjectsOfType<T>()
 		{
-			return Host.Active(Host.roots.ToList()).SelectMany(o => o.components).OfType<T>().ToArray();
+			return Host.Active(Host.roots).SelectMany(o => o.components).OfType<T>().ToArray();
 		}
 	}
 
