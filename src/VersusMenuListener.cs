@@ -29,7 +29,7 @@ public class VersusMenuListener : MonoBehaviour
 		
 		if (UFE.gameMode == GameMode.KnockoutMode)
 		{
-			UFEBridgeScript.instance.enemyIndex = UFEBridgeScript.instance.enemyIndex;	
+			// The knockout screen has chosen enemyIndex already.
 		}
 		else if(UFE.gameMode == GameMode.MapMode)
 		{
