@@ -119,7 +119,7 @@ public class VersusMenuListener : MonoBehaviour
 		UFE.config.player1Character.lifePoints = GameConstants.getHealth(GameConstants.getCurrentPlayer());
 		UFE.config.player1Character.maxGaugePoints = GameConstants.getStamina(GameConstants.getCurrentPlayer());
 		
-		if((UFE.gameMode == GameMode.KnockoutMode))
+		if(UFE.gameMode == GameMode.KnockoutMode)
 		{
 			
 			
@@ -136,7 +136,6 @@ public class VersusMenuListener : MonoBehaviour
 		// myInfo holds the same player1Character that addHealth and addPower change, so the
 		// sliders can read the new values through it.
 		myInfo = UFE.config.player1Character;
-		UFE.config.player1Character = myInfo;
 		
 		// Slider values are fractions of fixed caps of 5000 life and 2000 gauge, so 2500 life
 		// shows as 0.5.
@@ -203,7 +202,7 @@ public class VersusMenuListener : MonoBehaviour
 	{
 		// The warm-up menu looks up the tagged fighters left in the scene, so they are kept and
 		// only this menu is destroyed.
-		GameObject WarmUpPlayersMenu = Instantiate( Resources.Load ("SubMenus/WarmUpPlayersMenu")) as GameObject;
+		Instantiate( Resources.Load ("SubMenus/WarmUpPlayersMenu"));
 		Destroy(transform.root.gameObject);
 		
 	}
