@@ -68,7 +68,7 @@ public class WarmUpPlayersMenuListener : MonoBehaviour
 		
 		if (bone != null)
 		{
-			mainCamera.GetComponent < CutSceneCamera >().target = bone.transform;
+			mainCamera.GetComponent < CutSceneCamera >().target = bone;
 			bone.name = "used";
 		}
 		else
@@ -125,7 +125,7 @@ public class WarmUpPlayersMenuListener : MonoBehaviour
 		Transform bone = SearchHierarchyForBone (player2.transform , "mixamorig:HeadTop_End");
 		if (bone != null)
 		{
-			mainCamera.GetComponent<CutSceneCamera>().target = bone.transform;
+			mainCamera.GetComponent<CutSceneCamera>().target = bone;
 		}
 		else
 		{
@@ -173,7 +173,7 @@ public class WarmUpPlayersMenuListener : MonoBehaviour
 		}
 		
 		GameObject adController = GameObject.FindGameObjectWithTag("UI");
-		if(( ( adController ) != null ) )
+		if(adController != null)
 		{
 			AdConstants.currentState = AdConstants.States.OnPlaying;
 			GameObject.FindGameObjectWithTag("UI").GetComponent<AdController>().ChangeState();
