@@ -84,37 +84,37 @@ public class VersusMenuListener : MonoBehaviour
 		}
 		
 		Debug.Log("..........3rd PLayer " + UFEBridgeScript.instance.enemy2Index+firstPlayer);
-		GameObject player1 = Instantiate( Resources.Load( "Players/" + secondPlayer)) as GameObject;
-		player1.transform.localRotation = Quaternion.Euler(0f , 180f , 0f);
-		player1.transform.localScale = new Vector3(2.5f , 2.5f , 2.5f);
+		GameObject player3 = Instantiate( Resources.Load( "Players/" + secondPlayer)) as GameObject;
+		player3.transform.localRotation = Quaternion.Euler(0f , 180f , 0f);
+		player3.transform.localScale = new Vector3(2.5f , 2.5f , 2.5f);
 		// The Player3 and Player4 tags are how the warm-up menu and the back button find these
 		// models again.
-		player1.tag = "Player3";
+		player3.tag = "Player3";
 		
-		Animator animator1 = player1.GetComponent<Animator>();
-		animator1.runtimeAnimatorController = Resources.Load("Players/Karatte")as RuntimeAnimatorController;
-		player1.transform.localRotation = Quaternion.Euler(0f , 160f , 0f);
+		Animator animator3 = player3.GetComponent<Animator>();
+		animator3.runtimeAnimatorController = Resources.Load("Players/Karatte")as RuntimeAnimatorController;
+		player3.transform.localRotation = Quaternion.Euler(0f , 160f , 0f);
 		// Each extra fighter starts off to one side at x = -8 or 8 and slides to x = -3.5 or 3.5
 		// over one second.
-		player1.transform.localPosition = new Vector3(-8f , 1f , -1.5f);
-		iTween.MoveTo(player1 , iTween.Hash("x" , -3.5f , "time" , 1f));
+		player3.transform.localPosition = new Vector3(-8f , 1f , -1.5f);
+		iTween.MoveTo(player3 , iTween.Hash("x" , -3.5f , "time" , 1f));
 		
-		animator1.Play("Idle");
+		animator3.Play("Idle");
 		
-		GameObject player2 = Instantiate( Resources.Load( "Players/" + UFEBridgeScript.instance.enemy2Index)) as GameObject;
-		player2.transform.localRotation = Quaternion.Euler(0f , 180f , 0f);
-		player2.transform.localScale = new Vector3(2.5f , 2.5f , 2.5f);
+		GameObject player4 = Instantiate( Resources.Load( "Players/" + UFEBridgeScript.instance.enemy2Index)) as GameObject;
+		player4.transform.localRotation = Quaternion.Euler(0f , 180f , 0f);
+		player4.transform.localScale = new Vector3(2.5f , 2.5f , 2.5f);
 		
-		player2.tag = "Player4";
+		player4.tag = "Player4";
 		
-		Animator animator2 = player2.GetComponent<Animator>();
-		animator2.runtimeAnimatorController = Resources.Load("Players/Karatte")as RuntimeAnimatorController;
+		Animator animator4 = player4.GetComponent<Animator>();
+		animator4.runtimeAnimatorController = Resources.Load("Players/Karatte")as RuntimeAnimatorController;
 		
-		player2.transform.localRotation = Quaternion.Euler(0f , -160f , 0f);
-		player2.transform.localPosition = new Vector3(8f , 1f , -1.5f);
-		iTween.MoveTo(player2 , iTween.Hash("x" , 3.5f , "time" , 1f));
+		player4.transform.localRotation = Quaternion.Euler(0f , -160f , 0f);
+		player4.transform.localPosition = new Vector3(8f , 1f , -1.5f);
+		iTween.MoveTo(player4 , iTween.Hash("x" , 3.5f , "time" , 1f));
 		
-		animator2.Play("Idle");
+		animator4.Play("Idle");
 		
 		UFE.config.player1Character.lifePoints = GameConstants.getHealth(GameConstants.getCurrentPlayer());
 		UFE.config.player1Character.maxGaugePoints = GameConstants.getStamina(GameConstants.getCurrentPlayer());
